@@ -23,6 +23,7 @@ public class HPBar:MonoBehaviour {
     void Start() {
         Instance = this;
         StartPosX = hpBar.transform.localPosition.x;
+        NewPosX = StartPosX;
         StartScaleX = hpBar.transform.localScale.x;
     }
 

@@ -21,15 +21,12 @@ public static class Program {
         while((line = Console.ReadLine()) != null) {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             float[] n = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
-            if(words.Length == 0 || n.Any(float.IsNaN)) {
-                Console.WriteLine("? " + line);
-                continue;
-            }
-            if(words[0] == "swipe" && n.Length == 4)
+            string command = words.Length > 0 && !n.Any(float.IsNaN) ? words[0] : null;
+            if(command == "swipe" && n.Length == 4)
                 Swipe(new Vector2(n[0], n[1]), new Vector2(n[2], n[3]));
-            else if(words[0] == "tap" && n.Length == 2)
+            else if(command == "tap" && n.Length == 2)
                 Tap(new Vector2(n[0], n[1]));
-            else if(words[0] == "wait" && n.Length == 1)
+            else if(command == "wait" && n.Length == 1)
                 Wait(n[0]);
             else {
                 Console.WriteLine("? " + line);

@@ -238,9 +238,8 @@ public static class Interface {
         GUI.DrawTexture(centerRect, centerPart);
         ShadowLabel(centerRect, text);
 
-        // One click area covers the left part, center and a right part of the same width as the
-        // left.
-        Rect ClickRect = new Rect(centerRect.x - defaultButtonSizeX * 1.5f, centerRect.y, centerRect.width + defaultButtonSizeX * 3.0f, centerRect.height);
+        // One click area covers the left part, center and right part.
+        Rect ClickRect = new Rect(centerRect.x - defaultButtonSizeX * 1.5f, centerRect.y, centerRect.width + defaultButtonSizeX * 1.5f + rightWidth, centerRect.height);
 
         return GUI.Button(ClickRect, string.Empty, defaultStyle);
     }
@@ -252,8 +251,8 @@ public static class Interface {
         foreach(Touch touch in Input.touches) {
             if(touch.position.x >= rect.x)
                 if(touch.position.x <= rect.x + rect.width)
-                    if(touch.position.y >= fullScreen.height - rect.y - rect.height)
-                        if(touch.position.y <= fullScreen.height - rect.y) {
+                    if(touch.position.y >= Screen.height - rect.y - rect.height)
+                        if(touch.position.y <= Screen.height - rect.y) {
                             return true;
                         }
         }

@@ -24,7 +24,7 @@ public class Shoot:MonoBehaviour {
     void Start() {
         Instance = this;
         TargetPosition = transform.position;
-        // Ten slots, one per touch index; a touch index of 10 or more would go out of range.
+        // Ten slots, one per finger id; a finger id of 10 or more would go out of range.
         StartPoint = new Vector3[10];
         EndPoint = new Vector3[10];
     }
@@ -46,13 +46,13 @@ public class Shoot:MonoBehaviour {
     void SwipeShot() {
         if(Input.touches.Length > 0) {
             for(int i = 0; i < Input.touchCount; i++) {
-                // Start and end are stored per touch index so several fingers can swipe at once.
+                // Start and end are stored per finger id so several fingers can swipe at once.
                 if(Input.touches[i].phase == TouchPhase.Began) {
-                    PressDownHandler(Input.touches[i].position, i);
+                    PressDownHandler(Input.touches[i].position, Input.touches[i].fingerId);
                 }
 
                 if(Input.touches[i].phase == TouchPhase.Ended) {
-                    PressUpHandler(Input.touches[i].position, i);
+                    PressUpHandler(Input.touches[i].position, Input.touches[i].fingerId);
                 }
             }
         }

@@ -77,9 +77,8 @@ public class SplineMove:MonoBehaviour {
             if(targetPos != targetLastPosition) {
                 for(int i = 0; i < spheres.Length; i++) {
                     // Spreads t over 0..1; with 40 spheres it steps 0.025, so the last sphere sits
-                    // at t 0.975. Under 10 spheres the integer division is 0 and the step is
-                    // infinite.
-                    spheres[i].transform.position = curve.GetPoint(i * 0.1f / (spheres.Length / 10));
+                    // at t 0.975.
+                    spheres[i].transform.position = curve.GetPoint(i * 0.1f / (spheres.Length / 10.0f));
                 }
 
             }
@@ -98,10 +97,10 @@ public class SplineMove:MonoBehaviour {
     }
 
     void changeBezier() {
-        Vector3 dif = targetPos - transform.position;
+        Vector3 dif = targetPos - startPos;
         // Control point height equals half the distance, e.g. a 10 unit span rises 5 above the
         // midpoint.
-        Vector3 mid = Vector3.MoveTowards(transform.position, targetPos, dif.magnitude / 2);
+        Vector3 mid = Vector3.MoveTowards(startPos, targetPos, dif.magnitude / 2);
         center = mid + Vector3.up * dif.magnitude / 2.0f;
 
         curve = new Bezier3(startPos, center, targetPos);

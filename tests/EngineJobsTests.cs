@@ -25,7 +25,7 @@ public class EngineJobsTests {
         SplineMove move = new GameObject("mover").AddComponent<SplineMove>();
         move.target = target.transform;
         move.spherePrefab = new GameObject("sphere") { prefab = true, tag = "Preview" };
-        move.SpheresCount = 10;
+        move.SpheresCount = 5;
         Engine.Frame(0.02f);
         Assert.True(move.curve.b == new Vector3(5, 5, 0));
         Assert.True(move.curve.GetPoint(0) == Vector3.zero);
@@ -36,9 +36,9 @@ public class EngineJobsTests {
         target.transform.position = new Vector3(20, 0, 0);
         Engine.Frame(0.02f);
         GameObject[] spheres = GameObject.FindGameObjectsWithTag("Preview");
-        Assert.Equal(10, spheres.Length);
-        Assert.True(spheres[1].transform.position == new Vector3(2, 1.8f, 0));
-        Assert.True(spheres[5].transform.position == new Vector3(10, 5, 0));
+        Assert.Equal(5, spheres.Length);
+        Assert.True(spheres[1].transform.position == new Vector3(4, 3.2f, 0));
+        Assert.True(spheres[4].transform.position == new Vector3(16, 3.2f, 0));
 
         move.HidePreview();
         Assert.All(spheres, s => Assert.True(s.transform.position == new Vector3(-9999, -9999, -9999)));

@@ -20,6 +20,10 @@ public class InterfaceTests {
             Assert.True(Interface.BannerShow);
             Assert.Equal(405, Interface.FullScreen.height);
             Assert.Equal(405, Interface.bannerRect.y);
+            // Touches count from the screen's bottom, banner strip and all.
+            Input.touches = new[] { new Touch { position = new Vector2(250, 360) } };
+            Assert.True(Interface.RepeatButton(new Rect(200, 100, 100, 50), null));
+            Input.touches = new Touch[0];
         }
         finally {
             File.WriteAllText(Path.Combine(ResourcesFolder, "banner.txt"), "false");

@@ -35,6 +35,13 @@ public class LevelTests {
     public void AShortSwipeOrAPausedGameThrowsNothing() {
         Start();
         Program.Swipe(Below, Below + new Vector2(30, 30));
+        // A second finger's short swipe ends after the first finger has lifted.
+        Input.touches = new[] { new Touch { position = Below, phase = TouchPhase.Began }, new Touch { fingerId = 1, position = Center, phase = TouchPhase.Began } };
+        Engine.Frame(0.02f);
+        Input.touches = new[] { new Touch { position = Below, phase = TouchPhase.Ended }, new Touch { fingerId = 1, position = Center, phase = TouchPhase.Moved } };
+        Engine.Frame(0.02f);
+        Input.touches = new[] { new Touch { fingerId = 1, position = Center + new Vector2(30, 30), phase = TouchPhase.Ended } };
+        Engine.Frame(0.02f);
         Time.timeScale = 0;
         Program.Swipe(Below, Center);
         Time.timeScale = 1;

@@ -43,9 +43,10 @@ namespace UnityEngine {
         public static int width = 800, height = 480;
     }
 
-    public enum TouchPhase { Began, Ended }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch {
+        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }

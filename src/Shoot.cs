@@ -78,7 +78,7 @@ public class Shoot:MonoBehaviour {
         if(Physics.Raycast(mouseRay.origin, mouseRay.direction, out hitInfo))
             if(hitInfo.collider.name == "Pseudo2DPlane") {
                 EndPoint[index] = hitInfo.point;
-                NewBallPosition = new Vector3(StartPoint[index].x, StartPoint[index].y, StartPoint[index].z);
+                NewBallPosition = StartPoint[index];
 
                 // Measured in screen pixels, so the tap threshold is independent of camera
                 // distance.
@@ -89,9 +89,7 @@ public class Shoot:MonoBehaviour {
                 if(distance > IgnoreShootTapLenght) {
                     GameObject newBall = (GameObject)Instantiate(BulletPrefab, NewBallPosition, Quaternion.identity);
                     newBall.GetComponent<bullet>().Name = BulletPrefab.name;
-                    // Range(0, n) on ints returns 0..n-1, so the ceiling leaves the index
-                    // unchanged.
-                    newBall.GetComponent<bullet>().Target = Targets[Mathf.CeilToInt(Random.Range(0, Targets.Length))];
+                    newBall.GetComponent<bullet>().Target = Targets[Random.Range(0, Targets.Length)];
                     // Speed comes from the swipe length in world units, so longer swipes throw
                     // harder.
                     newBall.GetComponent<bullet>().Speed = Vector3.Distance(StartPoint[index], EndPoint[index]) * BulletSpeedAccel;

@@ -81,7 +81,6 @@ namespace UnityEngine {
     public static class Mathf {
         public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
         public static int Min(int a, int b) => Math.Min(a, b);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
     }
 
     public static class Random {

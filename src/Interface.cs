@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public static class Interface {
     static Interface() {
-        BannerShow = false;
-        UseAccelerometer = false;
-        _bannerRect = new Rect(0, 0, 0, 0);
         // Runs on first access, so Screen sizes are those at that moment; call Reinit after a
         // resolution change.
         Init();

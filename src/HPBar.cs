@@ -15,7 +15,7 @@ public class HPBar:MonoBehaviour {
     private float NewScaleX;
     private float MaxHP;
     private float CurHP;
-    private float old;
+    private float OldScaleX;
 
     private bool isFirstCheck = true;
     private bool isFirstShot = true;
@@ -42,12 +42,12 @@ public class HPBar:MonoBehaviour {
         // E.g. StartScaleX 1, MaxHP 100, CurHP 70 gives scale 0.7.
         NewScaleX = StartScaleX * CurHP / MaxHP;
         if(!isFirstShot)
-            NewPosX += (old - NewScaleX) * 5.0f;
+            NewPosX += (OldScaleX - NewScaleX) * 5.0f;
         else {
             NewPosX += (StartScaleX - NewScaleX) * 5.0f;
             isFirstShot = false;
         }
-        old = NewScaleX;
+        OldScaleX = NewScaleX;
         hpBar.transform.localPosition = new Vector3(NewPosX, hpBar.transform.localPosition.y, hpBar.transform.localPosition.z);
         hpBar.transform.localScale = new Vector3(NewScaleX, hpBar.transform.localScale.y, hpBar.transform.localScale.z);
     }
